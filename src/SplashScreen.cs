@@ -1,0 +1,31 @@
+/*
+ * Starts the ad network and opens the main menu one second later.
+ */
+using UnityEngine;
+using System.Collections;
+
+public class SplashScreen : MonoBehaviour {
+	
+    // Use this for initialization
+    void Start ()
+    {
+        // WaitForSeconds uses scaled time, so a paused time scale would stall the load.
+        Time.timeScale = 1;
+        AdNetwork.loadAdNetwork();
+        StartCoroutine(SceneLoad());
+        
+	
+	}
+
+    IEnumerator SceneLoad()
+    {
+        yield return new WaitForSeconds(1f);
+        Application.LoadLevel("MainMenu");
+    }
+
+    // Update is called once per frame
+    void Update ()
+    {
+	
+	}
+}
