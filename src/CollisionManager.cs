@@ -4,8 +4,8 @@
  * success screen, which can also unlock the next level. ParkingOne switches the active vehicle,
  * the camera distance and the Pivot, ParkingArray and ArrowArray entries according to levelId, so
  * the same tag does different things on each level. End spawns fire and schedules the fail screen.
- * ObjectiveChangeCouroutine swaps the train back for the tank and clears the ConditionChangedNeed
- * flag that level 10 sets.
+ * On level 10 the train that has stayed its time in a Des zone while ConditionChangedNeed is set
+ * starts ObjectiveChangeCouroutine, which swaps the train back for the tank and clears that flag.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -67,8 +67,10 @@ public class CollisionManager : MonoBehaviour {
 		
 			if(timeLeft <= 0)
 			{
-				
-				StartCoroutine(ObjectiveSuccessScreen());
+				if(StaticVariables.ConditionChangedNeed)
+					StartCoroutine(ObjectiveChangeCouroutine());
+				else
+					StartCoroutine(ObjectiveSuccessScreen());
 			}
 
 		}
