@@ -36,10 +36,10 @@ public static class Commands
 			case "tap": Tap(args[0]); break;
 			case "down": Touch(Find(args, 0), "OnPointerDown", new PointerEventData()); break;
 			case "up": Touch(Find(args, 0), "OnPointerUp", new PointerEventData()); break;
-			case "enter": Touch(Find(args, 1), "OnTriggerEnter", Find(args.TakeLast(1).ToArray(), 0).GetComponent<Collider>()); break;
-			case "hit": Touch(Find(args, 1), "OnCollisionEnter", new Collision(Find(args.TakeLast(1).ToArray(), 0))); break;
+			case "enter": Touch(Find(args, 1), "OnTriggerEnter", Named(args[^1]).GetComponent<Collider>()); break;
+			case "hit": Touch(Find(args, 1), "OnCollisionEnter", new Collision(Named(args[^1]))); break;
 			case "stay":
-				GameObject zone = Find(args.TakeLast(2).ToArray(), 1);
+				GameObject zone = Named(args[^2]);
 				Frames(Number(args, 0), () => Touch(Find(args, 2), "OnTriggerStay", zone.GetComponent<Collider>()));
 				break;
 			case "move": Find(args, 3).transform.position = Vector(args); break;
@@ -62,7 +62,11 @@ public static class Commands
 	/// <summary>The object named by the words that the last <paramref name="trailing"/> arguments leave.</summary>
 	static GameObject Find(string[] args, int trailing)
 	{
-		string name = string.Join(" ", args.Take(args.Length - trailing));
+		return Named(string.Join(" ", args.Take(args.Length - trailing)));
+	}
+
+	static GameObject Named(string name)
+	{
 		return Engine.Objects.FirstOrDefault(o => o.name == name) ?? throw new ArgumentException("no object named \"" + name + "\"");
 	}
 

@@ -57,6 +57,15 @@ public class JobTests
 
 	static float Flat(Vector3 a, Vector3 b) { return Vector3.Distance(new Vector3(a.x, 0, a.z), new Vector3(b.x, 0, b.z)); }
 
+	/// <summary>The object is still hidden after the first wait and shown after the second.</summary>
+	void ShownBetween(string name, string notYet, string by)
+	{
+		Run(notYet);
+		Assert.False(Active(name));
+		Run(by);
+		Assert.True(Active(name));
+	}
+
 	[Fact]
 	public void StartThroughTheMenusToAFinishedLevel1()
 	{
@@ -219,10 +228,7 @@ public class JobTests
 	{
 		Level(1, "tap OkClickListener", "wait 1.5");
 		Assert.Equal("01:38", Text("TimeText"));
-		Run("wait 98");
-		Assert.False(Active("ObjectiveFail"));
-		Run("wait 2.1");
-		Assert.True(Active("ObjectiveFail"));
+		ShownBetween("ObjectiveFail", "wait 98", "wait 2.1");
 	}
 
 	[Fact]
@@ -266,10 +272,8 @@ public class JobTests
 	public void Job15_ParkingShowsSuccessAndUnlocksTheNextLevel()
 	{
 		PlayerPrefs.SetInt(StaticVariables.LevelsPrefs, 1);
-		Level(1, "tap OkClickListener", "enter Tank Parking", "wait 0.9");
-		Assert.False(Active("ObjectiveSuccess"));
-		Run("wait 0.2");
-		Assert.True(Active("ObjectiveSuccess"));
+		Level(1, "tap OkClickListener", "enter Tank Parking");
+		ShownBetween("ObjectiveSuccess", "wait 0.9", "wait 0.2");
 		Assert.Equal(2, Unlocked);
 	}
 
@@ -330,19 +334,13 @@ public class JobTests
 	{
 		Assert.Contains("The device vibrates", Level(1, "tap OkClickListener", "enter Tank End"));
 		Near(Obj("TankPOS").transform.position, Obj("Fire(Clone)").transform.position);
-		Run("wait 1.4");
-		Assert.False(Active("ObjectiveFail"));
-		Run("wait 0.2");
-		Assert.True(Active("ObjectiveFail"));
+		ShownBetween("ObjectiveFail", "wait 1.4", "wait 0.2");
 
 		Assert.Contains("The device vibrates", Level(5, "tap OkClickListener", "hit Train End"));
 		Vector3 above = Obj("TrainPOS").transform.position + new Vector3(0, 3, 0);
 		Near(above, Obj("End").transform.position);
 		Near(above, Obj("Fire(Clone)").transform.position);
-		Run("wait 3.9");
-		Assert.False(Active("ObjectiveFail"));
-		Run("wait 0.2");
-		Assert.True(Active("ObjectiveFail"));
+		ShownBetween("ObjectiveFail", "wait 3.9", "wait 0.2");
 	}
 
 	[Fact]
