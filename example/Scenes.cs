@@ -148,7 +148,7 @@ public static class Scenes
 		main.TimeText = Label<Text>("TimeText", null);
 
 		GameObject train = manager.Train = Vehicle("Train", Vector3.zero);
-		train.AddComponent<DestroyTrain>().Pos = train.transform.GetChild(0).gameObject;
+		train.AddComponent<DestroyTrain>().Pos = train.GetComponent<CollisionManager>().POS;
 		VolumeManager volume = train.AddComponent<VolumeManager>();
 		volume.sd = slider;
 		volume.SlowDownPointer = main.SlowDown;

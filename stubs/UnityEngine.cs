@@ -31,8 +31,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object o)
 		{
-			GameObject g = o as GameObject;
-			if (g != null) {
+			if (o is GameObject g) {
 				foreach (Transform child in g.transform.children.ToArray())
 					Destroy(child.gameObject);
 				g.transform.parent = null;
@@ -304,11 +303,8 @@ namespace UnityEngine
 		/// <summary>Destroys the scene's objects and builds the scene registered at this index.</summary>
 		public static void Load(int index)
 		{
-			foreach (GameObject o in objects) {
-				o.destroyed = true;
-				o.components.ForEach(c => c.destroyed = true);
-			}
-			objects.Clear();
+			foreach (GameObject o in objects.ToArray())
+				Object.Destroy(o);
 			behaviours.Clear();
 			routines.Clear();
 			invokes.Clear();
