@@ -177,7 +177,7 @@ public class MainScript : ObjectiveClass
 		string timeToDisplay = ToHourseMinutesSeconds (targetTime);
 		TimeText.text = timeToDisplay;
 
-		if (targetTime <= 0.0f) {
+		if (targetTime <= 0.0f && !isGameEnd) {
 			isGameEnd = true;
 			StaticVariables.CheckPointNow = true;
 			Invoke ("ShowObjFail", 1);

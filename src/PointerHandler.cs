@@ -42,8 +42,8 @@ public class PointerHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHand
                 g.GetComponent<WheelRotate>().Speed = 0;
             }
             if (Chains != null){
-                Chains[0].GetComponent<AnimateTexture>().enabled = false;
-                Chains[1].GetComponent<AnimateTexture>().enabled = false;
+                for(int i = 0; i < Chains.Length;i++)
+                    Chains[i].GetComponent<AnimateTexture>().enabled = false;
             }
 		}
         if (this.gameObject.tag == "Back") {
@@ -53,8 +53,8 @@ public class PointerHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHand
                 g.GetComponent<WheelRotate>().Speed = 0;
             }
             if (Chains != null){
-                Chains[0].GetComponent<AnimateTexture>().enabled = false;
-                Chains[1].GetComponent<AnimateTexture>().enabled = false;
+                for(int i = 0; i < Chains.Length;i++)
+                    Chains[i].GetComponent<AnimateTexture>().enabled = false;
             }
         }
 	}

@@ -17,7 +17,8 @@ public class SmoothFollowCS : MonoBehaviour {
         // overriding the Inspector value.
         if (!StaticVariables.PivotChange)
         {
-            target = GameObject.FindWithTag("Pivot").transform;
+            GameObject pivot = GameObject.FindWithTag("Pivot");
+            target = pivot ? pivot.transform : null;
         }
         if (!target)
 			return;

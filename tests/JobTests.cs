@@ -361,6 +361,7 @@ public class JobTests
 		Vector3 pivot = Obj("PivotTank").transform.position, camera = Obj("Main Camera").transform.position;
 		Assert.Equal(12.86f, Flat(pivot, camera), 2);
 		Assert.Equal(pivot.y + 1.9f, camera.y, 1);
+		Assert.DoesNotContain("Exception", Run("set PivotTank Transform tag Untagged", "wait 0.02"));
 		Level(5, "tap OkClickListener", "wait 3");
 		Assert.Equal(10f, Flat(Obj("CamtrainPos0").transform.position, Obj("TrainCamera").transform.position), 2);
 	}
