@@ -377,8 +377,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the script method of that name, whatever its access, as the engine's messages do;
-		/// false when the script has none. An exception is printed, as Unity's console does.</summary>
-		public static bool Send(Component target, string method, params object[] args)
+		/// nothing when the script has none. An exception is printed, as Unity's console does.</summary>
+		public static void Send(Component target, string method, params object[] args)
 		{
 			(Type, string, int) key = (target.GetType(), method, args.Length);
 			if (!methods.TryGetValue(key, out MethodInfo m)) {
@@ -388,13 +388,12 @@ namespace UnityEngine
 				methods[key] = m;
 			}
 			if (m == null)
-				return false;
+				return;
 			try {
 				m.Invoke(target, args);
 			} catch (TargetInvocationException e) {
 				Report(e.InnerException, target, method);
 			}
-			return true;
 		}
 
 		static void Report(Exception e, Component where, string method)
