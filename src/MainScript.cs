@@ -119,13 +119,11 @@ public class MainScript : ObjectiveClass
 				PauseButton.SetActive (true);
 				hint.SetActive (true);
 				if (Player [2].activeInHierarchy) {
-					AudioSource[] sx = Player [1].GetComponentsInChildren<AudioSource> ();
-					foreach (AudioSource s in sx) {
+					foreach (AudioSource s in Player [1].GetComponentsInChildren<AudioSource> ()) {
 						s.enabled = false;
 					}
-					GameObject[] c = GameObject.FindGameObjectsWithTag ("chain");
-					foreach (GameObject c1 in c) {
-						c1.GetComponent<AnimateTexture> ().enabled = false;
+					foreach (GameObject chain in GameObject.FindGameObjectsWithTag ("chain")) {
+						chain.GetComponent<AnimateTexture> ().enabled = false;
 					}
 				}
 			}
@@ -174,8 +172,7 @@ public class MainScript : ObjectiveClass
 		}
 
 
-		string timeToDisplay = ToHourseMinutesSeconds (targetTime);
-		TimeText.text = timeToDisplay;
+		TimeText.text = ToHourseMinutesSeconds (targetTime);
 
 		if (targetTime <= 0.0f && !isGameEnd) {
 			isGameEnd = true;
@@ -188,13 +185,7 @@ public class MainScript : ObjectiveClass
 	{
 		
 		float secondsValue = seconds % 60;
-		float fraction = secondsValue * 1000;
-		fraction = fraction % 100;
 		int intSeconds = (int)seconds;
-		int hours = intSeconds / 60;
-		int minutes = hours / 60;
-		string ch = " ";
-		ch = ":";
 
 		
 		return (ToDualDigit (intSeconds / 60) + ":" + ToDualDigit ((int)secondsValue));
@@ -204,13 +195,7 @@ public class MainScript : ObjectiveClass
 	{
 		
 		float secondsValue = seconds % 60;
-		float fraction = secondsValue * 1000;
-		fraction = fraction % 100;
 		int intSeconds = (int)seconds;
-		int hours = intSeconds / 60;
-		int minutes = hours / 60;
-		string ch = " ";
-		ch = ":";
 		if (!ToDualDigit ((int)secondsValue).Equals ("00")) {
 			return (ToDualDigit (intSeconds / 60) + "Min, " + ToDualDigit ((int)secondsValue) + "Sec");
 		} else {
