@@ -23,9 +23,7 @@ public class DestroyTrain : MonoBehaviour {
 			Handheld.Vibrate();
 			// Only the height changes: with Pos at (10, 2, 5), the hit object is moved to (10, 5,
 			// 5).
-			float child =Pos.transform.position.y;
-			child = child+3 ;
-			col.transform.position = new Vector3(Pos.transform.position.x,child,Pos.transform.position.z);
+			col.transform.position = new Vector3(Pos.transform.position.x,Pos.transform.position.y+3,Pos.transform.position.z);
 			//Instantiate blast animation
 			Instantiate(GameManager.Instance.FirePrefab , col.transform.position, Quaternion.identity);
 			// Call Objective Fail Menthod
