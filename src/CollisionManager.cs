@@ -185,7 +185,7 @@ public class CollisionManager : MonoBehaviour {
 	/// </summary>
 	IEnumerator ObjectiveSuccessScreen(){
 		yield return new WaitForSeconds(1f);
-		if(StaticVariables.levelId < 10) {
+		if(StaticVariables.levelId < StaticVariables.MaxLevels) {
 			// For example, finishing level 3 with 3 stored saves 4, while replaying level 2 with 3
 			// stored leaves the count unchanged. Level 10 never raises it.
 			if(StaticVariables.levelId == PlayerPrefs.GetInt(StaticVariables.LevelsPrefs)){
