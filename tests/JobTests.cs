@@ -1,6 +1,6 @@
 /*
- * One test for each job in JOBS.md, then the rules that the jobs rest on. Each drives the game as a
- * player does: the example player's scenes and commands, on the scripts in src/.
+ * One test for each thing the player can do, then the rules that those rest on. Each drives the
+ * game as a player does: the example player's scenes and commands, on the scripts in src/.
  */
 using System;
 using System.IO;
@@ -79,7 +79,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job01_LaunchOpensMainMenuAfterOneSecond()
+	public void LaunchOpensMainMenuAfterOneSecond()
 	{
 		Commands.Open(0);
 		Assert.Contains("Ad: ad networks loaded", output.ToString());
@@ -90,7 +90,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job02_FirstRunStoresOneUnlockedLevel()
+	public void FirstRunStoresOneUnlockedLevel()
 	{
 		Commands.Open(1);
 		Assert.Equal(1, Unlocked);
@@ -100,7 +100,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job03_PlayOpensLevelSelection()
+	public void PlayOpensLevelSelection()
 	{
 		Commands.Open(1);
 		string printed = Run("tap PlayGame");
@@ -111,7 +111,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job04_MoreAppsAndRateUsOpenTheirLinks()
+	public void MoreAppsAndRateUsOpenTheirLinks()
 	{
 		File.WriteAllText(PlayerPrefs.FilePath, "MoreAppsLink=https://apps.example\nRateUsLink=https://rate.example\n");
 		Commands.Open(1);
@@ -120,7 +120,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job05_LevelListHidesTheLocksOfUnlockedLevels()
+	public void LevelListHidesTheLocksOfUnlockedLevels()
 	{
 		PlayerPrefs.SetInt(StaticVariables.LevelsPrefs, 3);
 		Commands.Open(2);
@@ -130,7 +130,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job06_PickingAnUnlockedLevel()
+	public void PickingAnUnlockedLevel()
 	{
 		PlayerPrefs.SetInt(StaticVariables.LevelsPrefs, 5);
 		Commands.Open(2);
@@ -146,7 +146,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job07_BackFromLevelListOpensMainMenu()
+	public void BackFromLevelListOpensMainMenu()
 	{
 		Commands.Open(2);
 		Run("tap BackButtonFunc", "wait 0.02");
@@ -154,7 +154,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job08_ControlChoiceOpensGamePlay()
+	public void ControlChoiceOpensGamePlay()
 	{
 		Commands.Open(3);
 		Run("tap steering", "wait 0.4");
@@ -181,7 +181,7 @@ public class JobTests
 	[InlineData(8, "ArmyTruck", 6, 17f, 6.3f, "Take Truck To Other Army Base!", "01:40")]
 	[InlineData(9, "Jeep", 7, 7.89f, 2.79f, "Unload Jeep And Park!", "01:40")]
 	[InlineData(10, "Tank", 9, 12.86f, 1.9f, "Drive Tank And Load It On Train!", "03:00")]
-	public void Job09_LevelStart(int id, string vehicle, int spawn, float distance, float height, string text, string time)
+	public void LevelStart(int id, string vehicle, int spawn, float distance, float height, string text, string time)
 	{
 		Level(id);
 		Assert.True(Active("levels" + (id - 1)));
@@ -197,7 +197,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job10_ObjectiveScreenClosesAndOpensAgain()
+	public void ObjectiveScreenClosesAndOpensAgain()
 	{
 		Level(7, "tap OkClickListener");
 		Assert.False(Active("ObjectiveScreen"));
@@ -207,7 +207,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11_OpenScreensFreezeTheGame()
+	public void OpenScreensFreezeTheGame()
 	{
 		Level(1, "tap OkClickListener", "wait 0.02", "down Gas", "wait 0.1");
 		Assert.Equal(1, Time.timeScale);
@@ -224,7 +224,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job12_CountdownShowsTheTimeAndFailsAtZero()
+	public void CountdownShowsTheTimeAndFailsAtZero()
 	{
 		Level(1, "tap OkClickListener", "wait 1.5");
 		Assert.Equal("01:38", Text("TimeText"));
@@ -232,7 +232,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13_ControlChoiceInALevel()
+	public void ControlChoiceInALevel()
 	{
 		Level(1, "tap OkClickListener", "tap settingpressed");
 		Assert.True(Active("ControlScreen"));
@@ -246,7 +246,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job14_PauseMenu()
+	public void PauseMenu()
 	{
 		Level(1, "tap OkClickListener", "tap PausePressed");
 		Assert.True(Active("PauseScreen"));
@@ -269,7 +269,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job15_ParkingShowsSuccessAndUnlocksTheNextLevel()
+	public void ParkingShowsSuccessAndUnlocksTheNextLevel()
 	{
 		PlayerPrefs.SetInt(StaticVariables.LevelsPrefs, 1);
 		Level(1, "tap OkClickListener", "enter Tank Parking");
@@ -278,7 +278,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job16_StoppingInADesZoneShowsSuccess()
+	public void StoppingInADesZoneShowsSuccess()
 	{
 		Level(5, "tap OkClickListener", "stay Train Des 2.9", "wait 1.2");
 		Assert.False(Active("ObjectiveSuccess"));
@@ -287,7 +287,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job17_ParkingOneChangesTheStage()
+	public void ParkingOneChangesTheStage()
 	{
 		Level(7, "tap OkClickListener", "enter Tank ParkingOne");
 		Assert.Equal("Now Load Jeep On Truck", Text("ObjectiveText"));
@@ -313,7 +313,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job18_Level10TrainUnloadsTheTankAtTheOtherBase()
+	public void Level10TrainUnloadsTheTankAtTheOtherBase()
 	{
 		PlayerPrefs.SetInt(StaticVariables.LevelsPrefs, 10);
 		Level(10, "tap OkClickListener", "enter Tank ParkingOne", "tap OkClickListener", "stay Train Des 3.5", "wait 1");
@@ -330,7 +330,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job19_CrashesSetAFireAndFail()
+	public void CrashesSetAFireAndFail()
 	{
 		Assert.Contains("The device vibrates", Level(1, "tap OkClickListener", "enter Tank End"));
 		Near(Obj("TankPOS").transform.position, Obj("Fire(Clone)").transform.position);
@@ -344,7 +344,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job20_TrainCameraTakesItsThreePlacesInTurn()
+	public void TrainCameraTakesItsThreePlacesInTurn()
 	{
 		Level(5, "tap OkClickListener");
 		foreach (int place in new[] { 1, 2, 0 }) {
@@ -355,7 +355,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job21_CamerasFollowTheirPivots()
+	public void CamerasFollowTheirPivots()
 	{
 		Level(1, "tap OkClickListener", "wait 3");
 		Vector3 pivot = Obj("PivotTank").transform.position, camera = Obj("Main Camera").transform.position;
@@ -367,7 +367,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job22_DrivingButtonsAndTankWheels()
+	public void DrivingButtonsAndTankWheels()
 	{
 		Level(1, "tap OkClickListener", "wait 0.02", "down Gas", "wait 0.1");
 		Assert.Equal(0.3f, Get<RCCUIController>("Gas").input, 2);
@@ -387,7 +387,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job23_UpButtonHoldsTheBrakes()
+	public void UpButtonHoldsTheBrakes()
 	{
 		Level(1, "tap OkClickListener", "wait 0.02", "down Up");
 		Assert.True(Get<Drive_Wheel>("BrakeWheel0").breakCHeck && Get<Drive_Wheel>("BrakeWheel1").breakCHeck);
@@ -396,7 +396,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job24_DashboardShowsRpmSpeedAndGear()
+	public void DashboardShowsRpmSpeedAndGear()
 	{
 		Level(1, "tap OkClickListener", "set Dashboard RCCDashboardInputs RPM 1234.4",
 			"set Dashboard RCCDashboardInputs KMH 56.6", "set Dashboard RCCDashboardInputs Gear 2", "wait 0.02");
@@ -404,7 +404,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job25_TrainThrottleSetsVolumeAndSlowDownHint()
+	public void TrainThrottleSetsVolumeAndSlowDownHint()
 	{
 		Level(5, "tap OkClickListener", "set TrainSlider Slider value 0.75", "wait 0.02");
 		Assert.Equal(0.5f, Get<AudioSource>("Train").volume, 3);
@@ -416,7 +416,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job26_ArrowFacesTheLevelTarget()
+	public void ArrowFacesTheLevelTarget()
 	{
 		foreach (int id in new[] { 1, 2, 3, 4, 6, 7, 8, 9, 10 }) {
 			Level(id, "wait 0.02");
@@ -426,7 +426,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job27_ButtonAndHornSounds()
+	public void ButtonAndHornSounds()
 	{
 		Commands.Open(1);
 		Assert.Contains("Sound: Button", Run("tap ButtonSound"));
@@ -434,7 +434,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job28_HingeBreaksAndScrollMovesTheCamera()
+	public void HingeBreaksAndScrollMovesTheCamera()
 	{
 		Level(1, "turn Gate 0 0 20", "wait 0.02");
 		Assert.NotNull(Get<HingeJoint>("Gate"));
@@ -448,7 +448,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job29_Level7TankFallsSilentOnceTheJeepIsOut()
+	public void Level7TankFallsSilentOnceTheJeepIsOut()
 	{
 		Level(7, "tap OkClickListener", "wait 0.02", "down Gas", "wait 0.1", "enter Tank ParkingOne", "wait 0.02", "tap OkClickListener", "wait 0.04");
 		Assert.False(Get<AudioSource>("Tank").enabled);
